@@ -110,9 +110,9 @@ namespace Remote_Server_Connection
                     break;
                 }
 
-                // Don't take the address components after the ':'
+                // Don't take the address components after the last ':', as a name may hold one
                 // If there is no ':', drop the last 21 characters instead
-                int address_end = tmpLine.IndexOf(':');
+                int address_end = tmpLine.LastIndexOf(':');
                 // A colon at index 0 also falls through to the fixed 21-character cut. A line
                 // shorter than 21 characters makes the length negative and Substring throws.
                 if (address_end <= 0)

@@ -5,7 +5,7 @@ using System.Threading;
 namespace Remote_Server_Connection {
     /// <summary>
     /// Sends console commands through a Protocol connection, adding the stored console password to
-    /// any command that contains "rcon".
+    /// any command that contains "rcon ".
     /// </summary>
     class ServerComms {
         // Variables
@@ -64,8 +64,8 @@ namespace Remote_Server_Connection {
 
             // The first "rcon " is cut out and "rcon" plus the quoted password is put at the
             // front, so with password pw, "rcon status" is sent as the prefix, then rcon "pw"
-            // status and a newline.
-            if(query.Contains("rcon")) {
+            // status and a newline. Any other command goes as it is.
+            if(query.Contains("rcon ")) {
                 string tmp1 = "rcon \"" + this.rcon_password + "\" ";
                 string tmp2 = query.Remove(query.IndexOf("rcon "), 5);
                 query_string = "ÿÿÿÿ";

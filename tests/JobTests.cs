@@ -159,8 +159,9 @@ namespace Remote_Server_Connection.Tests {
         [Fact]
         public void ACustomCommandGoesAsTyped() {
             Assert.Contains("Unknown command \"frobnicate\"", commands.SendCustomCommand("rcon frobnicate now"));
+            Assert.Null(commands.SendCustomCommand("rcon"));
             Assert.Contains("statusResponse", new ServerComms(new Protocol("localhost", server.Port), "pw").ServerQuery("getstatus"));
-            Assert.Equal(Rcon("frobnicate now").Concat(new[] { "getstatus" }), Received());
+            Assert.Equal(Rcon("frobnicate now").Concat(new[] { "rcon", "getstatus" }), Received());
         }
     }
 }

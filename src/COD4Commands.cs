@@ -62,9 +62,8 @@ namespace Remote_Server_Connection
         }
         public DataTable GetPlayers()
         {
-            DataTable result = new DataTable();
             string resultString = RunQuery("rcon status");
-            result = StatusToDataTable(resultString);
+            DataTable result = StatusToDataTable(resultString);
             return result;
         }
         private DataTable StatusToDataTable(string status)
@@ -84,15 +83,11 @@ namespace Remote_Server_Connection
             results.Columns.Add("LastMsg");
             results.Columns.Add("Address");
 
-            FileHelpers fh = new FileHelpers("");
-
-            // Substring(3) throws if the status text is shorter than three characters, so an empty
-            // reply fails here rather than returning an empty table.
-            string test = status.Substring(3);
-
             string[] lines;         // lines of rcon status commands
             ArrayList pieces;       // each line is broken into 'fields'
 
+            // Substring(3) throws if the status text is shorter than three characters, so an empty
+            // reply fails here rather than returning an empty table.
             lines = status.Substring(3).Split('\n');
 
             pieces = new ArrayList();

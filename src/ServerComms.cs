@@ -29,9 +29,9 @@ namespace Remote_Server_Connection {
             this.GLOBAL_RESPONSE = "";
 
             // Run the command on its own thread so we can wait for response
-            Thread TEMP_THREAD = new Thread(new ThreadStart(servercomm_thread_runner));
-            TEMP_THREAD.Start();
-            while(!TEMP_THREAD.Join(1));
+            Thread runner_thread = new Thread(new ThreadStart(servercomm_thread_runner));
+            runner_thread.Start();
+            while(!runner_thread.Join(1));
 
             // Both worker threads have finished by now, so this holds the reply to this command.
             result = GLOBAL_RESPONSE;
@@ -40,9 +40,9 @@ namespace Remote_Server_Connection {
 
         // Run the server Command
         private void servercomm_thread_runner() {
-            Thread TEMP_QUERY_THREAD = new Thread(new ThreadStart(this.servercomm));
-            TEMP_QUERY_THREAD.Start();
-            while(!TEMP_QUERY_THREAD.Join(1));
+            Thread query_thread = new Thread(new ThreadStart(this.servercomm));
+            query_thread.Start();
+            while(!query_thread.Join(1));
         }
 
         // Query the connected server
@@ -66,11 +66,11 @@ namespace Remote_Server_Connection {
             // front, so with password pw, "rcon status" is sent as the prefix, then rcon "pw"
             // status and a newline. Any other command goes as it is.
             if(query.Contains("rcon ")) {
-                string tmp1 = "rcon \"" + this.rcon_password + "\" ";
-                string tmp2 = query.Remove(query.IndexOf("rcon "), 5);
+                string password_prefix = "rcon \"" + this.rcon_password + "\" ";
+                string command = query.Remove(query.IndexOf("rcon "), 5);
                 query_string = "ÿÿÿÿ";
-                query_string += tmp1;
-                query_string += tmp2;
+                query_string += password_prefix;
+                query_string += command;
                 query_string += "\n";
             } else {
                 // Both branches send the same four-character prefix and end with a newline.
@@ -78,8 +78,7 @@ namespace Remote_Server_Connection {
                 query_string += query;
                 query_string += "\n";
             }
-            string log_result = this.ConnectedServer.Query(query_string);
-            return log_result;
+            return this.ConnectedServer.Query(query_string);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace Remote_Server_Connection {
             // now loop through the column name array adding each one to our DataTable
             foreach (string c in columnNames) {
                 if (headers) {
-                    dt.Columns.Add((c));
+                    dt.Columns.Add(c);
                 } else {
                     // Without headers, DataTable names the columns Column1, Column2 and so on.
                     dt.Columns.Add();
@@ -101,17 +101,17 @@ namespace Remote_Server_Connection {
             }
 
             // read the file into a string array
-            String[] arr_log_file;
-            arr_log_file = FileToArray(this.database_file);
+            String[] arr_lines;
+            arr_lines = FileToArray(this.database_file);
 
             // Error if nothing could be read from file
-            if (arr_log_file.Length < 1) {
+            if (arr_lines.Length < 1) {
                 // Stops an empty file from reaching arr[0] in ArrayToDataTable.
                 return false;
             }
 
             // convert string array to DataTable
-            data_table = ArrayToDataTable(arr_log_file, new char[] { '\t' }, true);
+            data_table = ArrayToDataTable(arr_lines, new char[] { '\t' }, true);
 
             // Make sure this data is a table
             if (data_table == null) {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Remote_Server_Connection {
     /// <summary>
-    /// The main window: connects to a server and runs each COD4Commands job from its controls,
+    /// The main window: connects to a server and runs each COD4Commands command from its controls,
     /// showing every reply in the output box.
     /// </summary>
     public partial class Form1 : Form {
